@@ -131,7 +131,7 @@ public class MonoBehaviour : Component
 {
     public void Invoke(string name, float delay) => StartCoroutine(Later(name, delay));
     public void StartCoroutine(IEnumerator run) => Engine.Resume(this, run);
-    // The engine stops by name only coroutines started by name; the scripts start none so, so this stops nothing.
+    // The engine stops by name only coroutines started by name; the scripts start none that way: this stops nothing.
     public void StopCoroutine(string name) { }
 
     IEnumerator Later(string name, float delay)
