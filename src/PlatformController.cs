@@ -35,9 +35,9 @@ public class PlatformController : MonoBehaviour
     bool isCompleted()
     {
         // An empty slot list counts as complete.
-        foreach (var shape in Slots)
+        foreach (var slot in Slots)
         {
-            if (shape.IsEmpty)
+            if (slot.IsEmpty)
                 return false;
         }
 
