@@ -34,12 +34,9 @@ public class GeneratorController : MonoBehaviour
     {
         // The int Range excludes its max, and the same index reads both lists.
         int rand = Random.Range(0, Generators.Count);
-        // This local hides Component.transform; it is the chosen generator's transform.
-        var transform = Generators[rand].transform;
-
         GeneratorsParticleSystem[rand].Play();
 
-        GameObject objectItem = Instantiate(Pref, transform.position, Quaternion.identity);
+        GameObject objectItem = Instantiate(Pref, Generators[rand].transform.position, Quaternion.identity);
         Item item = objectItem.GetComponent<Item>();
         item.Generator = this;
 
