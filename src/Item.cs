@@ -12,7 +12,7 @@ public class Item : MonoBehaviour
     /// <summary>
     /// Makes PeekMineral ask the generator only once per item.
     /// </summary>
-    bool CallGeneratorOnes;
+    bool CallGeneratorOnce;
     public GeneratorController Generator;
 
     public GameObject mineral;
@@ -37,10 +37,10 @@ public class Item : MonoBehaviour
 
     public void PeekMineral()
     {
-        if (CallGeneratorOnes)
+        if (CallGeneratorOnce)
             return;
 
-        CallGeneratorOnes = true;
+        CallGeneratorOnce = true;
         GetComponent<BoxCollider>().isTrigger = false;
 
         Generator.Peek();
