@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // One class: the engine is static.
-public class JobTests
+public class SceneTests
 {
     readonly Scene scene = new Scene();
 
