@@ -33,13 +33,14 @@ public class SceneTests
         Engine.Run(1.1f);
         Item item = scene.Items()[0], other = scene.Items()[1];
         Color red = scene.Machine.color;
-        Assert.False(item.Tint(red, 2));
+        int index = scene.Machine.colorIndex;
+        Assert.False(item.Tint(red, index));
         Assert.True(item.Press());
         Engine.Run(2.1f);
         Assert.False(item.mineral.activeSelf || !item.cube.activeSelf || item.Press());
-        Assert.True(item.Tint(red, 2));
+        Assert.True(item.Tint(red, index));
         Engine.Run(2.1f);
-        Assert.Equal((red, 2), (item.cube.GetComponent<MeshRenderer>().material.color, item.color));
+        Assert.Equal((red, index), (item.cube.GetComponent<MeshRenderer>().material.color, item.color));
         Assert.False(item.Tint(red, 3));
         Assert.NotEqual(red, other.cube.GetComponent<MeshRenderer>().material.color);
     }
